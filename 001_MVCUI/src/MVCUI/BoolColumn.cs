@@ -1,7 +1,4 @@
-using MVCGridGridNamespace;
-using MVCGridGridNamespace.MVCGridGridNamespace;
 using System;
-using System.Fluent.Infrastructure;
 
 namespace MVCUI
 {

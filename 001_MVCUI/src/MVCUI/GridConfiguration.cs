@@ -1,9 +1,6 @@
 using System.Web.Mvc;
-using MVCGridGridNamespace;
-using System.Fluent.Infrastructure;
 using System.Linq.Expressions;
 using System.Web.Script.Serialization;
-using MVCGridGridNamespace.MVCGridGridNamespace;
 using System.Net.Mail;
 using System.Xml.Serialization;
 
