@@ -94,7 +94,7 @@ namespace MVCGridGridViewTest.Controllers
                 // Swaps in the seeded Country instance so the row holds its name, not only the
                 // posted id.
                 wrapper.personList[index].Country = wrapper.Countries[countryInxed];
-                wrapper.personList[index].PetName = "Dog";
+                wrapper.personList[index].PetName = wrapper.Pets.Find(x => x.Id == model.Person.PetId).Name;
             }
 
             wrapper.Countries = countries;
