@@ -115,6 +115,17 @@ namespace MVCUI.Tests
         }
 
         [Fact]
+        public void DropDownEditorsSelectByTextAndShowTheEditFormatter()
+        {
+            var loadedElsewhere = new Country(new string("Germany".ToCharArray()), 2);
+
+            Assert.Contains("<option selected='selected' value='2'>Germany</option>",
+                Convert.ToString(new DropDownColumn("Country", "Country", Countries, "Name", "Id").Editor("Country", loadedElsewhere, "Person", Countries)));
+            Assert.Equal("<b>Germany</b>", Convert.ToString(new DropDownColumn("Country", "Country", Countries, "Name", "Id", editFormat: x => "<b>" + ((Country)x).Name + "</b>").Editor("Country", loadedElsewhere, "Person", Countries)));
+            Assert.Equal("<b>Dog</b>", Convert.ToString(new DropDownColumn2("Pet", "PetName", "PetId", Pets, "Name", "Id", editFormat: x => "<b>" + x + "</b>").Editor("PetName", "Dog", "Person", Pets)));
+        }
+
+        [Fact]
         public void DeleteAsksToConfirmWithAFormPostingDeleteid()
         {
             Assert.Contains("<a href='http://localhost/home?griddeleteid=1' class='gridDelete' id='gridDeleteButton'>Delete</a>", Row(Render(""), 1));

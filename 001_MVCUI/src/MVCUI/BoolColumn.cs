@@ -12,6 +12,7 @@ namespace MVCUI
             : base(headerName, dataField)
         {
             itemFormatData = itemFormat;
+            Attributes = attributes;
         }
         public override object GetHtml(object value)
         {

@@ -47,8 +47,8 @@ namespace MVCUI
 			StringBuilder stringBuilder = new StringBuilder();
 			if(this.editItemFormatData != null)
 			{
-				// With an edit formatter no select is built, so the returned builder stays empty.
-				value=this.editItemFormatData(value);
+				// With an edit formatter no select is built; its result is the editor.
+				stringBuilder.Append((object)this.editItemFormatData(value));
 			}else{
 				// The field name joins obj, name and ListValue with dots, and the id joins them
 				// with underscores.
@@ -58,9 +58,8 @@ namespace MVCUI
 				{
 					object listValue = Impromptu.InvokeGet(item, this.ListValue);
 					object listTextvalue = Impromptu.InvokeGet(item, this.ListText);
-					// This is a reference comparison of two objects, so boxed values or separate
-					// strings with equal text can still differ.
-					if (listTextvalue != Impromptu.InvokeGet(value, this.ListText))
+					// Equals compares the texts by value, so separate strings with equal text match.
+					if (!object.Equals(listTextvalue, Impromptu.InvokeGet(value, this.ListText)))
 					{
 						// The extra obj and name arguments have no placeholders and do not appear
 						// in the output.

@@ -47,7 +47,7 @@ namespace MVCUI
 			StringBuilder stringBuilder = new StringBuilder();
 			if(this.editItemFormatData != null)
 			{
-				value=this.editItemFormatData(value);
+				stringBuilder.Append((object)this.editItemFormatData(value));
 			}else{
 				// Attributes is written in through its ToString result without encoding.
 				stringBuilder.AppendLine(string.Format("<select name='{0}.{1}' id='{0}_{1}' {2}>",obj,this.dataFieldId,Attributes));

@@ -16,6 +16,7 @@ namespace MVCUI
             this.column = column;
             this.HeaderName = headerName;
             itemFormatData = itemFormat;
+            Attributes = attributes;
         }
         public PreDefinedColumnsTypes Column
         {
