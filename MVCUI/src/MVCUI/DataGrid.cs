@@ -33,15 +33,15 @@ namespace MVCUI
 
             if(GetQueryParam(context,GridName,"sort")!=null)
             { 
-            dynamic d;
+            dynamic firstRow;
             
             if (count == 0) return new MvcHtmlString("");
 
             string sortColumn = GetQueryParam(context, GridName, "sort");
 
-            d = model.First();
+            firstRow = model.First();
 
-            IEnumerable<string> columnList = Impromptu.GetMemberNames(d);
+            IEnumerable<string> columnList = Impromptu.GetMemberNames(firstRow);
             bool ok = columnList.AsQueryable().Contains(sortColumn);
             if (ok)
             {
@@ -68,7 +68,7 @@ namespace MVCUI
                 {
                   currpage = int.Parse(page);
                 }
-                catch (Exception ex)
+                catch (Exception)
                 {
                 }
                 model = model.Skip((currpage-1)*configuration.PageSize).Take(configuration.PageSize);
@@ -96,10 +96,8 @@ namespace MVCUI
 
             columns.Columns.Add(new TextColumn("Id", "Id", null, null));
 
-            foreach (var c in columns.Columns)
+            foreach (Column column in columns.Columns)
             {
-                Column column = c;
-
                 if (column.DataField =="Id")
                     str.Append("<th style='display:none;'>");
                 else
@@ -109,29 +107,29 @@ namespace MVCUI
                 {
                   if(GetQueryParam(context, GridName, "sorttype") == null || GetQueryParam(context, GridName, "sorttype") == "asc")
                   {
-                    string local1=url;
+                    string sortUrl=url;
 
-                    local1 = local1.SetUrlParameter("sort", column.DataField,GridName);
+                    sortUrl = sortUrl.SetUrlParameter("sort", column.DataField,GridName);
 
-                    local1 = local1.SetUrlParameter("sorttype", "desc",GridName);
+                    sortUrl = sortUrl.SetUrlParameter("sorttype", "desc",GridName);
 
-                    local1 = local1.RemoveUrlParameter("page",GridName);
+                    sortUrl = sortUrl.RemoveUrlParameter("page",GridName);
                     
                     
                     
-                    str.AppendLine(string.Format("<a href='{0}'>{1}</a>",HttpUtility.HtmlAttributeEncode(local1), column.HeaderName, "desc",GridName));
+                    str.AppendLine(string.Format("<a href='{0}'>{1}</a>",HttpUtility.HtmlAttributeEncode(sortUrl), column.HeaderName, "desc",GridName));
                   }
                     else
                   {
-                      string local1=url;
-                      local1 = local1.SetUrlParameter("sort", column.DataField,GridName);
+                      string sortUrl=url;
+                      sortUrl = sortUrl.SetUrlParameter("sort", column.DataField,GridName);
 
-                      local1 = local1.SetUrlParameter("sorttype", "asc",GridName);
+                      sortUrl = sortUrl.SetUrlParameter("sorttype", "asc",GridName);
 
-                    local1 = local1.RemoveUrlParameter("page",GridName);
+                    sortUrl = sortUrl.RemoveUrlParameter("page",GridName);
                   
                     
-                    str.AppendLine(string.Format("<a href='{0}'>{1}</a>", HttpUtility.HtmlAttributeEncode(local1), column.HeaderName, "asc",GridName));
+                    str.AppendLine(string.Format("<a href='{0}'>{1}</a>", HttpUtility.HtmlAttributeEncode(sortUrl), column.HeaderName, "asc",GridName));
 
                     
                   }
@@ -154,19 +152,17 @@ namespace MVCUI
             {
                str.Append("<tr id='" +data.Id +"' bgColor" + data.Id + ">");
 
-               string tmpName = data.GetType().Name;
+               string typeName = data.GetType().Name;
 
-                foreach (var c in columns.Columns)
+                foreach (Column column in columns.Columns)
                 {
-                    Column column = c;
-
                     if (column.DataField == "Id")
                         str.Append("<td style='display:none;'>");
                     else
                         str.Append("<td>");
 
 
-                    dynamic d = "";
+                    dynamic cellHtml = "";
 
 
                     if (column as PredefinedColumn !=null)
@@ -180,19 +176,19 @@ namespace MVCUI
                            if(string.IsNullOrEmpty(delid))
                               {
                                      
-                        string hrefval1=url;
+                        string deleteUrl=url;
                         
-                        hrefval1 =   hrefval1.SetUrlParameter("deleteid", dataid,GridName);
-                        hrefval1 =   hrefval1.RemoveUrlParameter("edit",GridName);
+                        deleteUrl =   deleteUrl.SetUrlParameter("deleteid", dataid,GridName);
+                        deleteUrl =   deleteUrl.RemoveUrlParameter("edit",GridName);
 
-                        hrefval = HttpUtility.HtmlAttributeEncode(hrefval1);
+                        hrefval = HttpUtility.HtmlAttributeEncode(deleteUrl);
                        
  
 
-                              d = column.GetHtml(data);
-                              if (d == null)
+                              cellHtml = column.GetHtml(data);
+                              if (cellHtml == null)
                               {
-                                  d = d + string.Format("<a href='{2}' class='{1}Delete' id='{1}DeleteButton'>{0}</a>"
+                                  cellHtml = cellHtml + string.Format("<a href='{2}' class='{1}Delete' id='{1}DeleteButton'>{0}</a>"
                                       ,column.HeaderName,GridName,hrefval);
                               }
                               }
@@ -206,19 +202,19 @@ namespace MVCUI
                                         configuration.DeleteAction = url;
                                       }
                                        
-                                        string tmpName1 = 
+                                        string deleteForm = 
                                             string.Format(@"<form name='{0}DeleteForm' id='{0}DeleteForm' style='display:none;' action='{1}' method='post'>
                                                             <input type='text' name='deleteid' id='deleteid' value='{2}' />
                                                         </form>",
                                             GridName, HttpUtility.HtmlAttributeEncode(configuration.DeleteAction), data.Id);
-                                        string tmpName2 =
+                                        string confirmLink =
                                                       string.Format("<a href='javascript:  document.{1}DeleteForm.submit()' class='{1}Delete' id='{1}DeleteButton'>Confirm</a>{2}"
-                                                      , column.HeaderName, GridName, tmpName1);
-                                        string deleteHtml =tmpName2+ string.Format(" <a href='{0}' class='{1}Cancel' id='{1}CancelButton'>Cancel</a>",
+                                                      , column.HeaderName, GridName, deleteForm);
+                                        string deleteHtml =confirmLink+ string.Format(" <a href='{0}' class='{1}Cancel' id='{1}CancelButton'>Cancel</a>",
                                         HttpUtility.HtmlAttributeEncode(url.RemoveUrlParameter("deleteid",GridName).RemoveUrlParameter("edit",GridName)), GridName
                                         );
 
-                                       d = deleteHtml;
+                                       cellHtml = deleteHtml;
                                   }
                                
                               }
@@ -231,24 +227,24 @@ namespace MVCUI
                         
                        if(( column as PredefinedColumn).Column==PreDefinedColumnsTypes.Edit)
                         {
-                            string url1= (url.SetUrlParameter("edit", dataid,GridName));
-                            url1 =  url1.RemoveUrlParameter("deleteid",GridName);
+                            string editUrl= (url.SetUrlParameter("edit", dataid,GridName));
+                            editUrl =  editUrl.RemoveUrlParameter("deleteid",GridName);
                             
                         if (!IsEditMode(GridName, context))
                         {
                            
-                            d = string.Format("<a href='{2}' class='{1}Edit' id='{1}EditButton'>{0}</a>",
-                            column.HeaderName, GridName, HttpUtility.HtmlAttributeEncode(url1));
+                            cellHtml = string.Format("<a href='{2}' class='{1}Edit' id='{1}EditButton'>{0}</a>",
+                            column.HeaderName, GridName, HttpUtility.HtmlAttributeEncode(editUrl));
                         }
                         else
                         {
                             if (Convert.ToString(data.Id) == GetQueryParam(context, GridName, "edit"))
                             {
                            
-                                d = string.Format("<a href='{2}' class='{1}Edit' id='{1}CancelButton'>Cancel</a>"
+                                cellHtml = string.Format("<a href='{2}' class='{1}Edit' id='{1}CancelButton'>Cancel</a>"
                                                  , column.HeaderName, GridName, 
                                           HttpUtility.HtmlAttributeEncode(url.RemoveUrlParameter("edit",GridName)));
-                                d = d + string.Format(" <a href='javascript: document.{1}UpdateForm.submit(); void(0); ' class='{1}Edit' id='{1}UpdateButton'>Update</a>"
+                                cellHtml = cellHtml + string.Format(" <a href='javascript: document.{1}UpdateForm.submit(); void(0); ' class='{1}Edit' id='{1}UpdateButton'>Update</a>"
                                                  , column.HeaderName, GridName);
                             } 
                            
@@ -259,9 +255,9 @@ namespace MVCUI
                         
                         if((column as PredefinedColumn).Column==PreDefinedColumnsTypes.Select)
                         {
-                            d=column.GetHtml(data);
+                            cellHtml=column.GetHtml(data);
  
-                            if(d == null)
+                            if(cellHtml == null)
                             {
                                 if(dataid==GetQueryParam(context,GridName,"selectedrow"))
                                 {
@@ -271,14 +267,14 @@ namespace MVCUI
                                 {
                                    str.Replace("bgColor" + data.Id, "");
                                 }
-                                string url1=url;
-                                url1 = url1.SetUrlParameter("selectedrow", dataid,GridName);
+                                string selectUrl=url;
+                                selectUrl = selectUrl.SetUrlParameter("selectedrow", dataid,GridName);
 
-                                url1 = url1.RemoveUrlParameter("deleteid",GridName);
+                                selectUrl = selectUrl.RemoveUrlParameter("deleteid",GridName);
 
-                                url1 =  url1.RemoveUrlParameter("edit",GridName);
-                                d = string.Format("<a href='{2}' class='{1}Select' id='{1}SelectButton'>{0}</a>",
-                            "Zaznacz", GridName, HttpUtility.HtmlAttributeEncode(url1));
+                                selectUrl =  selectUrl.RemoveUrlParameter("edit",GridName);
+                                cellHtml = string.Format("<a href='{2}' class='{1}Select' id='{1}SelectButton'>{0}</a>",
+                            "Zaznacz", GridName, HttpUtility.HtmlAttributeEncode(selectUrl));
                             }
                         }
                    }
@@ -286,7 +282,7 @@ namespace MVCUI
                     {
                         if (context.HttpContext.Request.QueryString[GridName + "edit"] == null || column.Editable == false)
                         {
-                            d = column.GetHtml(Impromptu.InvokeGet(data, column.DataField)); 
+                            cellHtml = column.GetHtml(Impromptu.InvokeGet(data, column.DataField)); 
                         }
                         else
                         {
@@ -295,24 +291,24 @@ namespace MVCUI
                                 column.Configuration = configuration;
                                 if(column.DataSource != null)
                                 {
-                                    d =column.Editor(column.DataField, Impromptu.InvokeGet(data, column.DataField),
-                                        tmpName, column.DataSource);
+                                    cellHtml =column.Editor(column.DataField, Impromptu.InvokeGet(data, column.DataField),
+                                        typeName, column.DataSource);
                                 }
                                 else
                                 {
-                                    d = column.Editor(column.DataField, Impromptu.InvokeGet(data, column.DataField), tmpName);
+                                    cellHtml = column.Editor(column.DataField, Impromptu.InvokeGet(data, column.DataField), typeName);
                                 }
 
                             }
                             else
                             {
-                                d = column.GetHtml(Impromptu.InvokeGet(data, column.DataField));
+                                cellHtml = column.GetHtml(Impromptu.InvokeGet(data, column.DataField));
                             }
                         }
                     }
-                    if (d != null)
+                    if (cellHtml != null)
                     {
-                        str.Append(Convert.ToString(d));
+                        str.Append(Convert.ToString(cellHtml));
                     }
                     
                     str.Append("</td>");
@@ -332,23 +328,22 @@ namespace MVCUI
             }
             str.AppendLine(@"<div class='pagination pagination-small pagination-centered'>");
             str.AppendLine(@"<ul>");
-            double val = ((double)count / (double)(configuration.PageSize));
-            int pages = (int)Math.Ceiling(val);
+            int pages = (int)Math.Ceiling((double)count / configuration.PageSize);
             if (pages > 1)
             {
                 for(int i = 0; i < pages;i++)
                 {
                     string aclass = "";
-                    string url1 = "";
+                    string pageUrl = "";
 
                     if (i == (currpage-1)) aclass = "class='active'";
 
 
-                    url1 = UrlExtensions.SetUrlParameter(url,"page",(i+1).ToString(),GridName);
-                    url1 = UrlExtensions.SetUrlParameter(url1, "sort", GetQueryParam(context, GridName, "sort"),GridName);
-                    url1 = UrlExtensions.SetUrlParameter(url1, "sorttype", GetQueryParam(context, GridName, "sorttype"),GridName);
+                    pageUrl = UrlExtensions.SetUrlParameter(url,"page",(i+1).ToString(),GridName);
+                    pageUrl = UrlExtensions.SetUrlParameter(pageUrl, "sort", GetQueryParam(context, GridName, "sort"),GridName);
+                    pageUrl = UrlExtensions.SetUrlParameter(pageUrl, "sorttype", GetQueryParam(context, GridName, "sorttype"),GridName);
                     str.AppendLine(
-                         string.Format(@"<li " + aclass + "><a href='{0}'>{1}</a></li>", HttpUtility.HtmlAttributeEncode(url1),(i+1))
+                         string.Format(@"<li " + aclass + "><a href='{0}'>{1}</a></li>", HttpUtility.HtmlAttributeEncode(pageUrl),(i+1))
                     );
                 }
 
@@ -357,8 +352,7 @@ namespace MVCUI
 
             str.AppendLine(@"</ul>");
             str.AppendLine(@"</div>");
-            MvcHtmlString val1 = new MvcHtmlString(str.ToString());
-            return val1;
+            return new MvcHtmlString(str.ToString());
         }
 
         private static string GetParamIfNotEmpty(string GridName, string p, string pageParam)
