@@ -90,10 +90,10 @@ namespace MVCGridGridViewTest.Controllers
                 var index = wrapper.personList.FindIndex(x => x.Id == model.Person.Id);
                 wrapper.personList[index] = model.Person;
                 // The posted Country must be non-null and carry an id from the list above.
-                var countryInxed = wrapper.Countries.FindIndex(x => x.Id == model.Person.Country.Id);
+                var countryIndex = wrapper.Countries.FindIndex(x => x.Id == model.Person.Country.Id);
                 // Swaps in the seeded Country instance so the row holds its name, not only the
                 // posted id.
-                wrapper.personList[index].Country = wrapper.Countries[countryInxed];
+                wrapper.personList[index].Country = wrapper.Countries[countryIndex];
                 wrapper.personList[index].PetName = wrapper.Pets.Find(x => x.Id == model.Person.PetId).Name;
             }
 
